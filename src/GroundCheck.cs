@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Sits on a child object of the player, and its collider contact sets the parent's isGrounded
+/// flag.
+/// </summary>
+public class GroundCheck : MonoBehaviour
+{
+    private GameObject Parent;
+    private Animator animator;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Parent = gameObject.transform.parent.gameObject;
+        animator = Parent.GetComponent<PlayerController>().animator;
+    }
+
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        Parent.GetComponent<PlayerController>().isGrounded = true;
+        animator.SetBool("isJumping", false);
+    }
+
+    void OnCollisionExit2D(Collision2D collision)
+    {
+        // Leaving any single contact clears the grounded flag, even if another surface is still
+        // touching.
+        Parent.GetComponent<PlayerController>().isGrounded = false;
+        animator.SetBool("isJumping", true);
+    }
+}
