@@ -35,6 +35,7 @@ public class Level
         var winText = Make("win text");
         var finishText = Make("finish text");
         finishText.GetComponent<Text>().text = "You finished the game!";
+        finishText.GetComponent<Text>().color = new Color(0, 0, 0, 1);
         music = Make("music").AddComponent<AudioSource>();
         music.clip = Clip("level music");
         music.Play();
