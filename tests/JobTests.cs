@@ -87,19 +87,7 @@ public class JobTests
     }
 
     [Fact]
-    public void TheOpossumWalksAndEndsTheRun()
-    {
-        Run("wait 1");
-        Assert.Equal(3, Object("opossum").transform.position.x);
-        Assert.Equal(false, level.opossumAnimator.parameters["DirectionIsLeft"]);
-        Run("touch opossum");
-        Assert.Equal("Oh no! We lost Ruckus...", Object("lost text").GetComponent<Text>().text);
-        Assert.Equal("lost", level.music.clip.name);
-        Assert.False(level.player.enabled);
-    }
-
-    [Fact]
-    public void TheOpossumTurnsAfterSecondsPerTurn()
+    public void TheOpossumWalksTurnsAfterSecondsPerTurnAndEndsTheRun()
     {
         Run("wait 1.5");
         Assert.Equal(4.5f, Object("opossum").transform.position.x);
@@ -107,6 +95,10 @@ public class JobTests
         Run("wait 1");
         Assert.Equal(1.5f, Object("opossum").transform.position.x);
         Assert.Equal(true, level.opossumAnimator.parameters["DirectionIsLeft"]);
+        Run("touch opossum");
+        Assert.Equal("Oh no! We lost Ruckus...", Object("lost text").GetComponent<Text>().text);
+        Assert.Equal("lost", level.music.clip.name);
+        Assert.False(level.player.enabled);
     }
 
     [Fact]
