@@ -8,6 +8,7 @@ public class GroundCheck : MonoBehaviour
 {
     private GameObject Parent;
     private Animator animator;
+    private int contacts;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,15 +18,19 @@ public class GroundCheck : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
+        contacts++;
         Parent.GetComponent<PlayerController>().isGrounded = true;
         animator.SetBool("isJumping", false);
     }
 
     void OnCollisionExit2D(Collision2D collision)
     {
-        // Leaving any single contact clears the grounded flag, even if another surface is still
-        // touching.
-        Parent.GetComponent<PlayerController>().isGrounded = false;
-        animator.SetBool("isJumping", true);
+        // The grounded flag clears only when the last touching surface is left.
+        contacts--;
+        if (contacts <= 0)
+        {
+            Parent.GetComponent<PlayerController>().isGrounded = false;
+            animator.SetBool("isJumping", true);
+        }
     }
 }

@@ -9,9 +9,15 @@ public class ShroomsTrigger : MonoBehaviour
     public GameObject nextButton;
 
     /// <summary>
-    /// Fires for any collider, so the win text shows even if a non-player object enters.
+    /// Only a player still in play wins: a lost player's body or any other object entering does
+    /// nothing.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)    {
+        PlayerController player = other.GetComponent<PlayerController>();
+        if (player == null || player.enabled == false)
+        {
+            return;
+        }
        
         var objText = winText.GetComponent<Text>();
         objText.text = "Huurah! You helped Ruckus find his mushrooms";
@@ -28,7 +34,6 @@ public class ShroomsTrigger : MonoBehaviour
         }
         
 
-        PlayerController player = other.GetComponent<PlayerController>();
         if (player != null)
         {
 
