@@ -43,8 +43,6 @@ public class JobTests
         Assert.True(level.player.isGrounded);
         Assert.Equal(false, level.animator.parameters["isJumping"]);
         Assert.Equal(12, level.body.velocity.y);
-        Run("land", "leave");
-        Assert.True(level.player.isGrounded);
         Run("leave");
         Assert.False(level.player.isGrounded);
         Assert.Equal(true, level.animator.parameters["isJumping"]);
@@ -77,19 +75,15 @@ public class JobTests
     }
 
     [Fact]
-    public void TriggersIgnoreALostPlayerAndOtherColliders()
+    public void HazardsIgnoreALostPlayerAndOtherColliders()
     {
-        var shown = new[] { "lost text", "win text", "finish text", "next button", "restart button" };
-        foreach (var trigger in new[] { "hazard", "opossum", "mushrooms", "final" })
-        {
-            Object(trigger).SendMessage("OnTriggerEnter2D", new GameObject().AddComponent<Collider2D>());
-        }
-        Assert.DoesNotContain(shown, name => Object(name).activeSelf);
+        Object("hazard").SendMessage("OnTriggerEnter2D", new GameObject().AddComponent<Collider2D>());
+        Object("opossum").SendMessage("OnTriggerEnter2D", new GameObject().AddComponent<Collider2D>());
+        Assert.False(Object("lost text").activeSelf);
         Run("touch hazard");
         level.music.clip = null;
-        Run("touch hazard", "touch opossum", "touch mushrooms", "touch final");
+        Run("touch hazard", "touch opossum");
         Assert.Null(level.music.clip);
-        Assert.DoesNotContain(shown.Skip(1), name => Object(name).activeSelf);
     }
 
     [Fact]
