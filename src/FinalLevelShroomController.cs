@@ -20,10 +20,7 @@ public class FinalLevelShroomController : MonoBehaviour
         {
             restartButton.SetActive(true);
         }
-        if (player != null)
-        {
-            player.Won();
-            player.enabled = false;
-        }
+        player.Won();
+        player.enabled = false;
     }
 }

@@ -34,14 +34,9 @@ public class ShroomsTrigger : MonoBehaviour
         }
         
 
-        if (player != null)
-        {
-
-            player.Won();
-            // Disabling the controller stops input, and the hazard checks then ignore the player.
-            player.enabled = false;
-         
-        }
+        player.Won();
+        // Disabling the controller stops input, and the hazard and win checks then ignore the player.
+        player.enabled = false;
 
 
     }
