@@ -73,16 +73,16 @@ public class PlayerController : MonoBehaviour
 
     void MoveHorizontal()
     {
-       var hroizontal = Input.GetAxis("Horizontal");
+       var horizontal = Input.GetAxis("Horizontal");
 
-        animator.SetFloat("MoveX", hroizontal);
+        animator.SetFloat("MoveX", horizontal);
 
-        if (hroizontal > 0)
+        if (horizontal > 0)
         {
             // Only the sign of the axis is used, so analog input always gives full horSpeed.
             rb.velocity = new Vector2(horSpeed, rb.velocity.y);
             animator.SetBool("isMoving", true);
-        } else if (hroizontal < 0)
+        } else if (horizontal < 0)
         {
             rb.velocity = new Vector2(-horSpeed, rb.velocity.y);
             animator.SetBool("isMoving", true);

@@ -36,12 +36,12 @@ public class TempPC : MonoBehaviour
 
     void MoveHorizontal()
     {
-       var hroizontal = Input.GetAxis("Horizontal");
+       var horizontal = Input.GetAxis("Horizontal");
 
-        if (hroizontal > 0)
+        if (horizontal > 0)
         {
             rb.velocity = new Vector2(horSpeed, rb.velocity.y);
-        } else if (hroizontal < 0)
+        } else if (horizontal < 0)
         {
             // With no input the velocity is left as is, so the body keeps sliding instead of
             // stopping.
